@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ObstacleManager : MonoBehaviour
+{
+    void Update()
+    {
+        var normalDoors = GameObject.FindGameObjectWithTag("");
+    }
+}
