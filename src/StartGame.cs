@@ -5,7 +5,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class StartGame
+public class StartGame : MonoBehaviour
 {
     public SpawnPlayers spawnPlayers;
     public PlayerMovement playerMovement;
