@@ -27,7 +27,6 @@ public class Star2Movement : MonoBehaviour
     public GameObject bulletEffect;
 
     public Transform[] firePoints;
-    private Transform originalPos;
 
     private float canFire;
 
@@ -71,7 +70,7 @@ public class Star2Movement : MonoBehaviour
                     bullet = Instantiate(starBullet, firePoints[i].position, firePoints[i].rotation);
                     // One effect coroutine per bullet, timed to fire when Destroy removes that
                     // bullet.
-                    StartCoroutine(BulletWait());
+                    StartCoroutine(BulletWait(bullet.transform));
                     Destroy(bullet, bulletDestroyTime);
                 }
                 canFire = Time.time + canFireTime;
@@ -90,7 +89,7 @@ public class Star2Movement : MonoBehaviour
         }
     }
 
-    IEnumerator BulletWait()
+    IEnumerator BulletWait(Transform originalPos)
     {
         yield return new WaitForSeconds(bulletDestroyTime);
         GameObject bulletObject = Instantiate(bulletEffect, originalPos.position, Quaternion.identity);

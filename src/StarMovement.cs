@@ -30,7 +30,6 @@ public class StarMovement : NetworkBehaviour
     public GameObject bulletEffect;
 
     public Transform[] firePoints;
-    private Transform originalPos;
 
     private float canFire;
 
@@ -53,8 +52,7 @@ public class StarMovement : NetworkBehaviour
     void Update()
     {
         move.x = Input.GetAxis("Horizontal");
-        // The vertical axis is negated, so pressing up pushes the star toward negative y.
-        move.y = -Input.GetAxis("Vertical");
+        move.y = Input.GetAxis("Vertical");
         if (GameManager.instance.isPaused) //pauses the game
         {
             canMove = false;
@@ -79,7 +77,7 @@ public class StarMovement : NetworkBehaviour
                     bullet = Instantiate(starBullet, firePoints[i].position, firePoints[i].rotation);
                     // Each bullet gets its own coroutine, which spawns the effect when that
                     // bullet's Destroy delay runs out.
-                    StartCoroutine(BulletWait());
+                    StartCoroutine(BulletWait(bullet.transform));
                     Destroy(bullet, bulletDestroyTime);
                 }
                 canFire = Time.time + canFireTime;
@@ -98,7 +96,7 @@ public class StarMovement : NetworkBehaviour
         }
     }
 
-    IEnumerator BulletWait()
+    IEnumerator BulletWait(Transform originalPos)
     {
         yield return new WaitForSeconds(bulletDestroyTime); //waits until the bullet is destroyed
         GameObject bulletObject = Instantiate(bulletEffect, originalPos.position, Quaternion.identity); //bullet destroy effect
