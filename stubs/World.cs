@@ -259,10 +259,11 @@ namespace UnityEngine
             var now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
+                Collider2D a = colliders[i];
+                Rigidbody2D body = a.attachedRigidbody;
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D body = a.attachedRigidbody;
+                    Collider2D b = colliders[j];
                     if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && (body == null || body != b.attachedRigidbody) && a.Overlaps(b))
                     {
                         now.Add((a, b));
