@@ -92,6 +92,10 @@ public class Star2Movement : MonoBehaviour
     IEnumerator BulletWait(Transform originalPos)
     {
         yield return new WaitForSeconds(bulletDestroyTime);
+        if (originalPos == null) //the bullet hit something and left its own effect there
+        {
+            yield break;
+        }
         GameObject bulletObject = Instantiate(bulletEffect, originalPos.position, Quaternion.identity);
         // The effect object is removed 3 s after it appears.
         Destroy(bulletObject, 3f);

@@ -1,6 +1,7 @@
 /*
  * A stand-in for Unity, not Unity itself: objects, game objects, components and transforms.
- * An object that is destroyed compares equal to null, as in Unity.
+ * An object that is destroyed compares equal to null, and a destroyed Transform throws when its position
+ * is read, as in Unity.
  */
 using System;
 using System.Collections;
@@ -128,7 +129,8 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get => parentTransform is null ? localPosition : parentTransform.ToWorld(localPosition);
+            get => destroyed ? throw new MissingReferenceException("The Transform of " + gameObject.name + " has been destroyed.")
+                : parentTransform is null ? localPosition : parentTransform.ToWorld(localPosition);
             set => localPosition = parentTransform is null ? value : parentTransform.ToLocal(value);
         }
 
@@ -178,5 +180,10 @@ namespace UnityEngine
             float radians = degrees * MathF.PI / 180f, cos = MathF.Cos(radians), sin = MathF.Sin(radians);
             return new Vector3(v.x * cos - v.y * sin, v.x * sin + v.y * cos, v.z);
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 }

@@ -167,42 +167,45 @@ public class ShapeTests : Play
     }
 
     [Fact]
-    public void StarOneFloatsWithWasdSpinsAndLeavesAnEffectWhereEachBulletWasHalfASecondLater()
+    public void StarOneFloatsWithWasdSpinsAndLeavesAnEffectWhereEachFlyingBulletWasHalfASecondLater()
     {
         Fight();
         Run("Alpha4", "1");
         var star = One;
+        float turned = Body(star).rotation;
+        Run("Space");
+        Assert.True(Body(star).rotation > turned);
+        Assert.Equal(5, All("StarBullet(Clone)").Length);
+        Run("24");
+        var flying = All("StarBullet(Clone)").Select(b => b.transform.position + b.transform.up * 0.2f).ToArray();
+        Assert.Equal(3, flying.Length);
+        Assert.Empty(All("BulletEffect(Clone)"));
+        Run("1");
+        Assert.Empty(All("StarBullet(Clone)"));
+        var effects = All("BulletEffect(Clone)");
+        Assert.Equal(3, effects.Length);
+        Assert.All(flying, at => Assert.Single(effects, e => (e.transform.position - at).magnitude < 0.01f));
+
         Drop(star, 5);
         Run("10 W");
         Assert.True(Body(star).velocity.y > 1);
         Run("30 S");
         Assert.True(Body(star).velocity.y < -1);
-        Body(star).velocity = Vector2.zero;
-        float turned = Body(star).rotation;
-
-        Run("Space");
-        Assert.True(Body(star).rotation > turned);
-        Assert.Equal(5, All("StarBullet(Clone)").Length);
-        Run("24");
-        var bullets = All("StarBullet(Clone)").Select(b => b.transform.position + b.transform.up * 0.2f).ToArray();
-        Assert.Empty(All("BulletEffect(Clone)"));
-        Run("1");
-        Assert.Empty(All("StarBullet(Clone)"));
-        var effects = All("BulletEffect(Clone)");
-        Assert.Equal(5, effects.Length);
-        Assert.All(bullets, at => Assert.Single(effects, e => (e.transform.position - at).magnitude < 0.01f));
     }
 
     [Fact]
-    public void StarTwoFloatsWithTheArrowsAndFiresFromEachPoint()
+    public void StarTwoFloatsWithTheArrowsAndLeavesAnEffectForEachFlyingBullet()
     {
         Fight();
-        Run("Alpha0", "1");
+        Run("Alpha0", "1", "RightShift");
+        Assert.Equal(5, All("StarBullet2(Clone)").Length);
+        Run("24");
+        int flying = All("StarBullet2(Clone)").Length;
+        Run("1");
+        Assert.Equal(flying, All("BulletEffect(Clone)").Length);
         Drop(Two, 5);
         Run("10 UpArrow");
         Assert.True(Body(Two).velocity.y > 1);
-        Run("RightShift");
-        Assert.Equal(5, All("StarBullet2(Clone)").Length);
     }
 
     [Fact]
