@@ -12,8 +12,8 @@ public class Bouncer : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D other)
     {
-        this.other = other;
         if (other.tag == "Player" || other.tag == "Player2") {
+            this.other = other;
             collided = true;
         }
     }

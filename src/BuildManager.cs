@@ -1,7 +1,7 @@
 /*
  * Lets the player place platforms: a UI call to PlatformSmall or PlatformMedium spawns copies of
- * the matching array entries at the mouse and sets selected, Update then keeps moving those
- * entries to the cursor, and Fire1 clears selected. Pressing R while selected adds 90 degrees to
+ * the matching array entries at the mouse and sets selected, Update then keeps moving the last
+ * copy to the cursor, and Fire1 clears selected. Pressing R while selected adds 90 degrees to
  * rot, which only affects platforms spawned by later calls.
  */
 using UnityEngine;
@@ -13,6 +13,7 @@ public class BuildManager : MonoBehaviour
     /// match is used and none is required.
     /// </summary>
     public GameObject[] objects;
+    private GameObject platform;
     private float rot = 0;
     public bool selected;
     // Start is called before the first frame update
@@ -28,11 +29,11 @@ public class BuildManager : MonoBehaviour
             for (int i = 0; i < objects.Length; i++){
                 if (objects[i].name.Contains("SmallPlatform")) {
                     Vector3 spawnLocationS = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    objects[i].transform.position = spawnLocationS;
+                    platform.transform.position = spawnLocationS;
                 }
                 if (objects[i].name.Contains("MediumPlatform")) {
                     Vector3 spawnLocationM = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    objects[i].transform.position = spawnLocationM;
+                    platform.transform.position = spawnLocationM;
                 }
 
             }
@@ -53,7 +54,7 @@ public class BuildManager : MonoBehaviour
                 Vector3 spawnLocation = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 // Uses the rotation accumulated so far; rot is never wrapped, so it keeps growing
                 // past 360.
-                Instantiate(objects[i], spawnLocation, Quaternion.Euler(0f,0f,rot));
+                platform = Instantiate(objects[i], spawnLocation, Quaternion.Euler(0f,0f,rot));
             }
         }
 
@@ -67,7 +68,7 @@ public class BuildManager : MonoBehaviour
             if (objects[i].name.Contains("MediumPlatform")) {
                 //spawn it
                 Vector3 spawnLocation = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                Instantiate(objects[i], spawnLocation, Quaternion.Euler(0f,0f,rot));
+                platform = Instantiate(objects[i], spawnLocation, Quaternion.Euler(0f,0f,rot));
 
             }
         }

@@ -1,7 +1,7 @@
 /*
  * Spawns a comet at a random x along the top at y 9, moves it toward a random point at y -9 while
- * speeding up and spinning, and knocks away any player it touches with an impulse queued for the
- * next physics step.
+ * speeding up and spinning, destroys it there, and knocks away any player it touches with an
+ * impulse queued for the next physics step.
  */
 using UnityEngine;
 
@@ -33,15 +33,15 @@ public class CometCrash : MonoBehaviour
         speed += speedIncrease;
         transform.rotation = Quaternion.Euler(0f, 0f, rotation);
         rotation += 1;
-        if (transform.position.y < -20f) {
+        if (transform.position.y <= bottomPos.y) {
             Destroy(gameObject);
         }
     }
 
     public void OnTriggerEnter2D(Collider2D other)
     {
-        this.other = other;
         if (other.tag == "Player" || other.tag == "Player2") {
+            this.other = other;
             collided = true;
         }
     }

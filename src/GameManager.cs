@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour
             {
                 if (Powerup.instance.isTriangle1)
                 {
-                    shapeManager.triangleG.GetComponent<Rigidbody2D>().drag /= 3f;
+                    shapeManager.triangleG.GetComponent<Rigidbody2D>().drag = shapeManager.triangle.GetComponent<Rigidbody2D>().drag / 3f;
                 }
             }
 
@@ -79,7 +79,7 @@ public class GameManager : MonoBehaviour
             {
                 if (Powerup.instance.isStar1)
                 {
-                    shapeManager.starG.GetComponent<Rigidbody2D>().drag /= 2f;
+                    shapeManager.starG.GetComponent<Rigidbody2D>().drag = shapeManager.star.GetComponent<Rigidbody2D>().drag / 2f;
                 }
             }
 
@@ -103,7 +103,7 @@ public class GameManager : MonoBehaviour
             {
                 if (Powerup.instance.isTriangle2)
                 {
-                    shapeManager.triangleG2.GetComponent<Rigidbody2D>().drag /= 3f;
+                    shapeManager.triangleG2.GetComponent<Rigidbody2D>().drag = shapeManager.triangle2.GetComponent<Rigidbody2D>().drag / 3f;
                 }
             }
 
@@ -111,7 +111,7 @@ public class GameManager : MonoBehaviour
             {
                 if (Powerup.instance.isStar2)
                 {
-                    shapeManager.starG2.GetComponent<Rigidbody2D>().drag /= 2f;
+                    shapeManager.starG2.GetComponent<Rigidbody2D>().drag = shapeManager.star2.GetComponent<Rigidbody2D>().drag / 2f;
                 }
             }
         }
@@ -222,9 +222,9 @@ public class GameManager : MonoBehaviour
                 lasers[i].SetActive(false);
                 yield return new WaitForSeconds(laserWaitTime);
                 lasers[i].SetActive(true);
-                StartCoroutine(LaserTime());
             }
         }
+        StartCoroutine(LaserTime());
     }
 
     IEnumerator StartRound()

@@ -8,9 +8,9 @@ public class LaserKnock : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        this.other = other;
         if (other.tag == "Player" || other.tag == "Player2")
         {
+            this.other = other;
             collided = true;
         }
     }

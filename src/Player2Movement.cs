@@ -25,6 +25,7 @@ public class Player2Movement : NetworkBehaviour
     {
         instance = this;
         jumpTimeCounter = jumpTime;
+        jumpTime = 0;
     }
 
     void Update()
@@ -81,7 +82,6 @@ public class Player2Movement : NetworkBehaviour
                 if (Input.GetKey(KeyCode.LeftArrow) && Input.GetKeyDown(KeyCode.RightShift) && dash < Time.time)
                 {
                     isDashingLeft = true;
-                    rb.AddForce(-transform.right * dashForce * Time.deltaTime, ForceMode2D.Impulse);
                     rb.mass = 2f;
                     StartCoroutine(MoreMass());
                     dash = Time.time + dashTime;

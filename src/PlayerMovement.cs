@@ -26,6 +26,7 @@ public class PlayerMovement : NetworkBehaviour
     {
         instance = this;
         jumpTimeCounter = jumpTime;
+        jumpTime = 0;
     }
 
     void Update()

@@ -386,7 +386,7 @@ public class Powerup : MonoBehaviour
             //multiply player's size, mass, movement speed etc
             shapeManager.squareG.transform.localScale = new Vector2(pMult, pMult);
             shapeManager.squareG.GetComponent<Rigidbody2D>().mass = 4;
-            shapeManager.squareG.GetComponent<SquareMovement>().speed = 750;
+            shapeManager.squareG.GetComponent<SquareMovement>().speed *= 3;
             shapeManager.squareG.GetComponent<SquareMovement>().groundCheckRadius *= pMult;
             shapeManager.squareG.GetComponent<SquareMovement>().jumpSpeed *= 2;
 
@@ -396,7 +396,7 @@ public class Powerup : MonoBehaviour
             //revert back to normal size, mass and movement speed
             shapeManager.squareG.transform.localScale = new Vector2(1.1f, 1.1f);
             shapeManager.squareG.GetComponent<Rigidbody2D>().mass = .6f;
-            shapeManager.squareG.GetComponent<SquareMovement>().speed = 250;
+            shapeManager.squareG.GetComponent<SquareMovement>().speed /= 3;
             shapeManager.squareG.GetComponent<SquareMovement>().groundCheckRadius /= pMult;
             shapeManager.squareG.GetComponent<SquareMovement>().jumpSpeed /= 2;
 
@@ -517,7 +517,7 @@ public class Powerup : MonoBehaviour
             //multiply player's size, mass, movement speed etc
             shapeManager.squareG2.transform.localScale = new Vector2(pMult, pMult);
             shapeManager.squareG2.GetComponent<Rigidbody2D>().mass = 4;
-            shapeManager.squareG2.GetComponent<Square2Movement>().speed = 750;
+            shapeManager.squareG2.GetComponent<Square2Movement>().speed *= 3;
             shapeManager.squareG2.GetComponent<Square2Movement>().groundCheckRadius *= pMult;
             shapeManager.squareG2.GetComponent<Square2Movement>().jumpSpeed *= 2;
 
@@ -527,7 +527,7 @@ public class Powerup : MonoBehaviour
             //revert back to normal size, mass and movement speed
             shapeManager.squareG2.transform.localScale = new Vector2(1.1f, 1.1f);
             shapeManager.squareG2.GetComponent<Rigidbody2D>().mass = .6f;
-            shapeManager.squareG2.GetComponent<Square2Movement>().speed = 250;
+            shapeManager.squareG2.GetComponent<Square2Movement>().speed /= 3;
             shapeManager.squareG2.GetComponent<Square2Movement>().groundCheckRadius /= pMult;
             shapeManager.squareG2.GetComponent<Square2Movement>().jumpSpeed /= 2;
 

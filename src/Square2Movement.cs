@@ -38,6 +38,7 @@ public class Square2Movement : MonoBehaviour {
     void Start() {
         instance = this;
         jumpTimeCounter = jumpTime;
+        jumpTime = 0f;
     }
 
     void Update() {
@@ -88,6 +89,7 @@ public class Square2Movement : MonoBehaviour {
         }
 
         if(jumpTime > 0f && isGrounded) {
+            jumpTime = 0f;
             count = 1;
             jump = true;
             yield return new WaitForSeconds(1f);

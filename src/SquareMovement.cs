@@ -70,6 +70,7 @@ public class SquareMovement : NetworkBehaviour
         // Copied before any decrement, because JumpUpdate changes jumpTime from its first frame
         // on.
         jumpTimeCounter = jumpTime;
+        jumpTime = 0;
     }
 
     // Update is called once per frame
@@ -154,6 +155,7 @@ public class SquareMovement : NetworkBehaviour
             GameObject smoke1;
             smoke1 = null;
 
+            jumpTime = 0;
             count = 1;
             Debug.Log("Jump is true");
 
@@ -175,10 +177,11 @@ public class SquareMovement : NetworkBehaviour
                 rb.gravityScale = 1f;
                 rb.mass = startingMass;
                 GameObject smoke2 = Instantiate(smashExplosion, smashPoint.position, Quaternion.identity);
-                // Both puffs are removed 0.5 s after the second puff spawns.
-                Destroy(smoke1, 0.5f);
+                // Both puffs are removed 0.5 s after the second puff spawns; the first one goes
+                // then even when no second puff spawns.
                 Destroy(smoke2, 0.5f);
             }
+            Destroy(smoke1, 0.5f);
         }
 
     }

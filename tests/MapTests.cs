@@ -85,14 +85,28 @@ public class MapTests : Play
         Fight();
         Run("Alpha8", "1");
         var square = Two;
-        Object.Instantiate(Find("GameManager").GetComponent<GameManager>().powerups[1], square.transform.position, Quaternion.identity);
+        var powerups = Find("GameManager").GetComponent<GameManager>().powerups;
+        Object.Instantiate(powerups[1], square.transform.position, Quaternion.identity);
         Run("1");
 
         Assert.Equal(1.5f, square.transform.localScale.x, 3);
         Assert.Equal(750, square.GetComponent<Square2Movement>().speed);
-        Run("200");
+        Object.Instantiate(powerups[0], square.transform.position, Quaternion.identity);
+        Run("1");
+        Assert.Equal(750 * 1.5f, square.GetComponent<Square2Movement>().speed);
+        Run("199");
         Assert.Equal(1.1f, square.transform.localScale.x, 3);
+        Run("1");
         Assert.Equal(250, square.GetComponent<Square2Movement>().speed);
+    }
+
+    [Fact]
+    public void OnSpaceMapTrianglesAndStarsKeepAThirdAndAHalfOfTheirDrag()
+    {
+        Fight("SpaceMap");
+        Run("Alpha3", "Alpha0", "10");
+        Assert.Equal(1 / 3f, Body(One).drag, 3);
+        Assert.Equal(0.5f, Body(Two).drag, 3);
     }
 
     [Fact]
@@ -164,10 +178,11 @@ public class MapTests : Play
         Assert.True(meteor.GetComponent<CometCrash>().speed > speed);
         Assert.NotEqual(Vector3.up, meteor.transform.up);
         Run("144");
-        Assert.Equal(2, All("Meteor(Clone)").Length);
+        Assert.True(meteor == null);
+        Assert.Single(All("Meteor(Clone)"));
 
         Run("1");
-        Two.transform.position = All("Meteor(Clone)")[1].transform.position + new Vector3(0.5f, 0, 0);
+        Two.transform.position = All("Meteor(Clone)")[0].transform.position + new Vector3(0.5f, 0, 0);
         Run("2");
         Assert.True(Body(Two).velocity.x > 1);
     }
@@ -176,7 +191,8 @@ public class MapTests : Play
     public void LaserMapSwitchesEachLaserOffAndOnAfterRandomWaitsAndLasersKnockPlayers()
     {
         Load("LaserMap");
-        var laser = All("Laser")[0];
+        var lasers = All("Laser");
+        var laser = lasers[0];
         int frames = 0;
         for (; laser.activeInHierarchy; frames++)
         {
@@ -187,6 +203,11 @@ public class MapTests : Play
         Assert.False(laser.activeInHierarchy);
         Run("1");
         Assert.True(laser.activeInHierarchy);
+        for (int i = 0; i < 3000; i++)
+        {
+            Run("1");
+            Assert.True(lasers.Count(l => !l.activeInHierarchy) <= 1);
+        }
 
         Run("100");
         Two.transform.position = laser.transform.position + new Vector3(0.5f, 0, 0);

@@ -67,17 +67,21 @@ public class ObstacleTests : Play
     {
         Fight();
         Run("mouse 400 300", "click PlatformSmall");
-        Assert.Equal(new Vector3(0, 0, -10), All("SmallPlatform(Clone)").Single().transform.position);
+        var small = All("SmallPlatform(Clone)").Single();
+        Assert.Equal(new Vector3(0, 0, -10), small.transform.position);
 
         Run("mouse 520 300", "1", "R");
-        Assert.Equal(2, Find("SmallPlatform").transform.position.x, 3);
+        Assert.Equal(2, small.transform.position.x, 3);
+        Assert.Equal(-4, Find("SmallPlatform").transform.position.x);
         Run("click PlatformMedium");
         var medium = All("MediumPlatform(Clone)").Single();
-        Assert.Equal(2, medium.transform.position.x, 3);
         Assert.Equal(-1, medium.transform.up.x, 3);
+        Run("mouse 100 300", "1");
+        Assert.Equal(-5, medium.transform.position.x, 3);
+        Assert.Equal(2, small.transform.position.x, 3);
 
-        Run("LeftControl", "mouse 100 300", "1");
-        Assert.Equal(2, Find("SmallPlatform").transform.position.x, 3);
+        Run("LeftControl", "mouse 400 300", "1");
+        Assert.Equal(-5, medium.transform.position.x, 3);
     }
 
     [Fact]

@@ -74,17 +74,26 @@ public class ShapeTests : Play
         Assert.True(Rise(Two, 1) > 5);
         Run("40");
 
+        Body(Two).velocity = Vector2.zero;
         Run("LeftArrow RightShift");
         Assert.Equal(2, Body(Two).mass);
         Run("LeftArrow");
-        Assert.True(Body(Two).velocity.x < -6);
+        float left = Body(Two).velocity.x;
+        Assert.True(left < -6);
+
+        Run("30");
+        Body(Two).velocity = Vector2.zero;
+        Run("RightArrow RightShift", "RightArrow");
+        Assert.Equal(-left, Body(Two).velocity.x, 1);
     }
 
     [Fact]
     public void SquareOneWalksJumpsWithSmokeAndSmashMassAndJigglesInTheAir()
     {
         Fight();
-        Run("Alpha2", "110");
+        Run("Alpha2", "2");
+        Assert.Empty(All("Smoke(Clone)"));
+        Run("108");
         var square = One;
         Run("25 D");
         Assert.True(Body(square).velocity.x > 1);
