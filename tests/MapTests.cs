@@ -80,14 +80,19 @@ public class MapTests : Play
     }
 
     [Fact]
-    public void AGrowPowerupEnlargesPlayerTwosSquareAndRestoresItsValues()
+    public void AGrowPowerupEnlargesEachPlayersSquareAndRestoresItsValues()
     {
         Fight();
-        Run("Alpha8", "1");
-        var square = Two;
+        Run("Alpha2", "Alpha8", "1");
+        var (square, squareOne) = (Two, One);
+        // Beyond the box where new powerups spawn, so that only these pickups count.
+        square.transform.position = new Vector3(8.5f, -1.95f, 0);
+        squareOne.transform.position = new Vector3(-8.5f, -1.95f, 0);
         var powerups = Find("GameManager").GetComponent<GameManager>().powerups;
         Object.Instantiate(powerups[1], square.transform.position, Quaternion.identity);
+        Object.Instantiate(powerups[1], squareOne.transform.position, Quaternion.identity);
         Run("1");
+        Object.Instantiate(powerups[0], squareOne.transform.position, Quaternion.identity);
 
         Assert.Equal(1.5f, square.transform.localScale.x, 3);
         Assert.Equal(750, square.GetComponent<Square2Movement>().speed);
@@ -98,6 +103,7 @@ public class MapTests : Play
         Assert.Equal(1.1f, square.transform.localScale.x, 3);
         Run("1");
         Assert.Equal(250, square.GetComponent<Square2Movement>().speed);
+        Assert.Equal(250, squareOne.GetComponent<SquareMovement>().speed);
     }
 
     [Fact]
