@@ -19,7 +19,7 @@ public class LaserKnock : MonoBehaviour
     {
         if (collided)
         {
-            var dir = (Vector2)(other.transform.position - transform.position);
+            Vector2 dir = other.transform.position - transform.position;
             other.gameObject.GetComponent<Rigidbody2D>().AddForce(dir * laserForce * Time.fixedDeltaTime, ForceMode2D.Impulse);
             collided = false;
         }
