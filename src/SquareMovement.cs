@@ -152,8 +152,7 @@ public class SquareMovement : NetworkBehaviour
         // Later, the countdown is negative and nothing happens.
         if (jumpTime > 0 && isGrounded == true)
         {
-            GameObject smoke1;
-            smoke1 = null;
+            GameObject smoke1 = null;
 
             jumpTime = 0;
             count = 1;
