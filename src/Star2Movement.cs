@@ -89,14 +89,14 @@ public class Star2Movement : MonoBehaviour
         }
     }
 
-    IEnumerator BulletWait(Transform originalPos)
+    IEnumerator BulletWait(Transform bulletTransform)
     {
         yield return new WaitForSeconds(bulletDestroyTime);
-        if (originalPos == null) //the bullet hit something and left its own effect there
+        if (bulletTransform == null) //the bullet hit something and left its own effect there
         {
             yield break;
         }
-        GameObject bulletObject = Instantiate(bulletEffect, originalPos.position, Quaternion.identity);
+        GameObject bulletObject = Instantiate(bulletEffect, bulletTransform.position, Quaternion.identity);
         // The effect object is removed 3 s after it appears.
         Destroy(bulletObject, 3f);
     }

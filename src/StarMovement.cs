@@ -96,14 +96,14 @@ public class StarMovement : NetworkBehaviour
         }
     }
 
-    IEnumerator BulletWait(Transform originalPos)
+    IEnumerator BulletWait(Transform bulletTransform)
     {
         yield return new WaitForSeconds(bulletDestroyTime); //waits until the bullet is destroyed
-        if (originalPos == null) //the bullet hit something and left its own effect there
+        if (bulletTransform == null) //the bullet hit something and left its own effect there
         {
             yield break;
         }
-        GameObject bulletObject = Instantiate(bulletEffect, originalPos.position, Quaternion.identity); //bullet destroy effect
+        GameObject bulletObject = Instantiate(bulletEffect, bulletTransform.position, Quaternion.identity); //bullet destroy effect
         // Removes the destroy effect 3 s after it spawns.
         Destroy(bulletObject, 3f);
     }
